@@ -226,14 +226,15 @@ namespace Atualizacao
                     }
                 };
                 // Rebuilds the header row. The previous filler panel is found by Tag == tab, and
-                // previous headers by a TabPage Tag whose parent is this tab.
+                // previous headers by a TabPage Tag on a button in controlesLista, which also finds
+                // the header of a page already removed from this tab.
                 Action abasCriar = () =>
                 {
                     // remove os controles das abas criadas anteriormente
                     Panel painelApagar = container.Controls.OfType<Panel>().FirstOrDefault(ite => ite.Tag == tab);
                     if (painelApagar != null)
                         container.Controls.Remove(painelApagar);
-                    while (container.Controls.OfType<Button>().FirstOrDefault(ite => ((ite.Tag is TabPage) && ((TabPage)ite.Tag).Parent == tab)) != null)
+                    while (container.Controls.OfType<Button>().FirstOrDefault(ite => ((ite.Tag is TabPage) && controlesLista.Contains(ite))) != null)
                     {
                         Button anteAba = container.Controls.OfType<Button>().First();
                         container.Controls.Remove(anteAba);
