@@ -226,7 +226,7 @@ namespace Atualizacao
                     }
                 };
                 // Rebuilds the header row. The previous filler panel is found by Tag == tab, and
-                // previous headers by a TabPage Tag on a button in controlesLista, which also finds
+                // previous headers and scroll buttons as buttons in controlesLista, which also finds
                 // the header of a page already removed from this tab.
                 Action abasCriar = () =>
                 {
@@ -234,9 +234,9 @@ namespace Atualizacao
                     Panel painelApagar = container.Controls.OfType<Panel>().FirstOrDefault(ite => ite.Tag == tab);
                     if (painelApagar != null)
                         container.Controls.Remove(painelApagar);
-                    while (container.Controls.OfType<Button>().FirstOrDefault(ite => ((ite.Tag is TabPage) && controlesLista.Contains(ite))) != null)
+                    while (container.Controls.OfType<Button>().FirstOrDefault(ite => controlesLista.Contains(ite)) != null)
                     {
-                        Button anteAba = container.Controls.OfType<Button>().First();
+                        Button anteAba = container.Controls.OfType<Button>().First(ite => controlesLista.Contains(ite));
                         container.Controls.Remove(anteAba);
                     }
                     // Left edge for the next header, starting at the TabControl's X.

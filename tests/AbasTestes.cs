@@ -47,8 +47,12 @@ namespace Atualizacao.Testes
                 Assert.Equal(1, tab.SelectedIndex);
                 Assert.Equal(new[] { Estilo.CaixaFundoCor, Estilo.CabecalhoSelecionadoCor, Estilo.CaixaFundoCor }, cabecalhos.Select(ite => ite.BackColor));
 
+                // Another button in front of the headers stays in the form through the rebuild.
+                Button outro = new Button { Parent = formulario };
+                outro.BringToFront();
                 tab.TabPages.Add("Pagina 3");
                 Assert.Equal(4, Cabecalhos(formulario).Length);
+                Assert.Same(formulario, outro.Parent);
 
                 tab.TabPages.RemoveAt(0);
                 Bombear(400);
