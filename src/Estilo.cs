@@ -225,6 +225,8 @@ namespace Atualizacao
                             iteBotao.BackColor = CaixaFundoCor;
                     }
                 };
+                // The last rebuild's Resize handler, which the next rebuild unsubscribes.
+                EventHandler conteinerRedimencionado = null;
                 // Rebuilds the header row. The previous filler panel is found by Tag == tab, and
                 // previous headers and scroll buttons as buttons in controlesLista, which also finds
                 // the header of a page already removed from this tab.
@@ -327,13 +329,13 @@ namespace Atualizacao
                     // cria os botões de abas anteriores e posteriores caso a distância do TabControl seja insuficiente para as abas
                     botoesAnteriorPosteriorCriar();
                     // atribui o evento de resize para recriar os botões caso o form/container mude de tamanho
-                    EventHandler conteinerRedimencionado = (object sender, EventArgs e) =>
+                    container.Resize -= conteinerRedimencionado;
+                    conteinerRedimencionado = (object sender, EventArgs e) =>
                     {
                         // A resize can make the headers overflow, so the scroll buttons are
                         // checked again.
                         botoesAnteriorPosteriorCriar();
                     };
-                    container.Resize -= conteinerRedimencionado;
                     container.Resize += conteinerRedimencionado;
                     abaSelecionadaDestacar();
                 };
