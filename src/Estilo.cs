@@ -52,6 +52,7 @@ namespace Atualizacao
         {
             Pen canetaEm = new Pen(Cor);
             Grafico.DrawRectangle(canetaEm, new Rectangle(Caixa.Location.X - Variacao, Caixa.Location.Y - Variacao, Caixa.Width + Variacao, Caixa.Height + Variacao));
+            canetaEm.Dispose();
         }
         /// <summary>
         /// The width and height shrink by the offsets so the text stays inside the client area.
