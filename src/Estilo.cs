@@ -268,7 +268,7 @@ namespace Atualizacao
                     altura++;
                     // Fills the rest of the header row after the last header, which ends at altura
                     // - 1. Tag = tab lets the next rebuild find and remove it.
-                    Panel painelComplementar = new Panel { Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right, Location = new Point(altura, tab.Location.Y), Size = new Size(tab.Width - altura, tabAltura), Parent = container, Tag = tab };
+                    Panel painelComplementar = new Panel { Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right, Location = new Point(altura, tab.Location.Y), Size = new Size(tab.Location.X + tab.Width - altura, tabAltura), Parent = container, Tag = tab };
                     controlesLista.Add(painelComplementar);
                     Util.ControleBufferDuploDefinir(painelComplementar);
                     painelComplementar.BringToFront();
@@ -296,7 +296,7 @@ namespace Atualizacao
                         // Both buttons are 20 wide, so offsets 40 ("-") and 20 ("+") place them
                         // side by side at the right end of the tab.
                         botao.Top = -bordasAjuste;
-                        botao.Left = tab0.Width - compensacao;
+                        botao.Left = tab0.Location.X + tab0.Width - compensacao;
                         botao.BringToFront();
                         controlesLista.Add(botao);
                         TemaEscuroDefinir(botao, ControlesEstender, ControlesExtensaoIgnorar);
@@ -306,9 +306,9 @@ namespace Atualizacao
                             // Only buttons with a non-null Tag are moved, so the scroll buttons
                             // themselves stay put.
                             Button[] botoes = container0.Controls.OfType<Button>().Where((ite) => (ite.Tag != null)).OrderBy((ite) => ite.Left).ToArray();
-                            // "-" stops once the first header is at x 0. "+" stops once the filler
-                            // panel already starts inside the tab width.
-                            if ((ctrlBotao.Text == "-" && botoes[0].Left == 0) || (ctrlBotao.Text == "+" && painelComplementar.Left < tab0.Width))
+                            // "-" stops once the first header is back at the tab's X. "+" stops once
+                            // the filler panel already starts inside the tab.
+                            if ((ctrlBotao.Text == "-" && botoes[0].Left == tab0.Location.X) || (ctrlBotao.Text == "+" && painelComplementar.Left < tab0.Location.X + tab0.Width))
                                 return;
                             // Each click shifts all headers by 100 pixels: right for "-" (earlier
                             // tabs), left for "+" (later tabs).
