@@ -303,9 +303,9 @@ namespace Atualizacao
                         botao.Click += (object sender, EventArgs e) =>
                         {
                             Button ctrlBotao = (Button)sender;
-                            // Only buttons with a non-null Tag are moved, so the scroll buttons
-                            // themselves stay put.
-                            Button[] botoes = container0.Controls.OfType<Button>().Where((ite) => (ite.Tag != null)).OrderBy((ite) => ite.Left).ToArray();
+                            // Only this tab's headers are moved, so the scroll buttons themselves
+                            // and other buttons in the container stay put.
+                            Button[] botoes = container0.Controls.OfType<Button>().Where((ite) => ((ite.Tag is TabPage) && controlesLista.Contains(ite))).OrderBy((ite) => ite.Left).ToArray();
                             // "-" stops once the first header is back at the tab's X. "+" stops once
                             // the filler panel already starts inside the tab.
                             if ((ctrlBotao.Text == "-" && botoes[0].Left == tab0.Location.X) || (ctrlBotao.Text == "+" && painelComplementar.Left < tab0.Location.X + tab0.Width))

@@ -74,11 +74,13 @@ namespace Atualizacao.Testes
             using (Form formulario = new Form { ClientSize = new System.Drawing.Size(400, 300) })
             {
                 AbasCriar(formulario, 12);
+                Button outro = new Button { Parent = formulario, Tag = "outro" };
                 Button[] cabecalhos = Cabecalhos(formulario);
                 int[] antes = cabecalhos.Select(ite => ite.Left).ToArray();
                 Assert.Contains(formulario.Controls.OfType<Button>(), ite => ite.Text == "-");
                 formulario.Controls.OfType<Button>().Single(ite => ite.Text == "+").PerformClick();
                 Assert.Equal(antes.Select(ite => ite - 100), cabecalhos.Select(ite => ite.Left));
+                Assert.Equal(0, outro.Left);
             }
         }
     }
