@@ -243,12 +243,12 @@ namespace Atualizacao
                         container.Controls.Remove(anteAba);
                     }
                     // Left edge for the next header, starting at the TabControl's X.
-                    int altura = tab.Location.X;
+                    int esquerda = tab.Location.X;
                     int tabAltura = Util.DpiEscalaObter(23);
                     foreach (TabPage ite in tab.TabPages)
                     {
                         int largura = TextRenderer.MeasureText(ite.Text, ite.Font).Width + 10;
-                        Button abaBotao = new Button() { Text = ite.Text, TextAlign = ContentAlignment.TopCenter, Location = new Point(altura, tab.Location.Y), Size = new Size(largura, tabAltura), Parent = container, Tag = ite };
+                        Button abaBotao = new Button() { Text = ite.Text, TextAlign = ContentAlignment.TopCenter, Location = new Point(esquerda, tab.Location.Y), Size = new Size(largura, tabAltura), Parent = container, Tag = ite };
                         controlesLista.Add(abaBotao);
                         abaBotao.BringToFront();
                         Util.ControleBufferDuploDefinir(abaBotao);
@@ -261,14 +261,14 @@ namespace Atualizacao
                         };
                         // Headers overlap by one pixel so neighbouring borders share a line.
                         // Example: X 10 with widths 60 and 80 puts them at 10 and 69, leaving
-                        // altura at 148.
-                        altura = altura + largura - 1;
+                        // esquerda at 148.
+                        esquerda = esquerda + largura - 1;
                     }
                     // cria um painel pra complemento e ater a opção dos botões pra ver abas posteriores
-                    altura++;
-                    // Fills the rest of the header row after the last header, which ends at altura
+                    esquerda++;
+                    // Fills the rest of the header row after the last header, which ends at esquerda
                     // - 1. Tag = tab lets the next rebuild find and remove it.
-                    Panel painelComplementar = new Panel { Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right, Location = new Point(altura, tab.Location.Y), Size = new Size(tab.Location.X + tab.Width - altura, tabAltura), Parent = container, Tag = tab };
+                    Panel painelComplementar = new Panel { Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right, Location = new Point(esquerda, tab.Location.Y), Size = new Size(tab.Location.X + tab.Width - esquerda, tabAltura), Parent = container, Tag = tab };
                     controlesLista.Add(painelComplementar);
                     Util.ControleBufferDuploDefinir(painelComplementar);
                     painelComplementar.BringToFront();
@@ -285,7 +285,7 @@ namespace Atualizacao
                         }
                         // Scroll buttons are created only when the header row reaches or passes
                         // the container width.
-                        if (altura < container0.Width)
+                        if (esquerda < container0.Width)
                             return;
                         Button botao = new Button();
                         Util.ControleBufferDuploDefinir(botao);
