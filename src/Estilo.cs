@@ -37,11 +37,11 @@ namespace Atualizacao
         /// Insets the text area by the margin. Example: a 100x20 client area with Padding(3) gives
         /// left 3, top 3, right 97, bottom 17.
         /// </summary>
-        private static void caixaTextoMargemDefinir(TextBox Caixa, Padding Magem)
+        private static void caixaTextoMargemDefinir(TextBox Caixa, Padding Margem)
         {
-            Rectangle r = new Rectangle(Magem.Left, Magem.Top, Caixa.ClientSize.Width - Magem.Left - Magem.Right, Caixa.ClientSize.Height - Magem.Top - Magem.Bottom);
-            RetanguloObjeto rfDeixarEm = new RetanguloObjeto(r);
-            SendMessageRefRect(Caixa.Handle, EM_SETRECT, 0, ref rfDeixarEm);
+            Rectangle r = new Rectangle(Margem.Left, Margem.Top, Caixa.ClientSize.Width - Margem.Left - Margem.Right, Caixa.ClientSize.Height - Margem.Top - Margem.Bottom);
+            RetanguloObjeto retangulo = new RetanguloObjeto(r);
+            SendMessageRefRect(Caixa.Handle, EM_SETRECT, 0, ref retangulo);
         }
         /// <summary>
         /// Coordinates come from Location, so Grafico must be the parent's. Example: a control at
@@ -50,9 +50,9 @@ namespace Atualizacao
         /// </summary>
         private static void bordaDesenhar(Graphics Grafico, Control Caixa, Color Cor, int Variacao = 1)
         {
-            Pen canetaEm = new Pen(Cor);
-            Grafico.DrawRectangle(canetaEm, new Rectangle(Caixa.Location.X - Variacao, Caixa.Location.Y - Variacao, Caixa.Width + Variacao, Caixa.Height + Variacao));
-            canetaEm.Dispose();
+            Pen caneta = new Pen(Cor);
+            Grafico.DrawRectangle(caneta, new Rectangle(Caixa.Location.X - Variacao, Caixa.Location.Y - Variacao, Caixa.Width + Variacao, Caixa.Height + Variacao));
+            caneta.Dispose();
         }
         /// <summary>
         /// The width and height shrink by the offsets so the text stays inside the client area.
@@ -156,7 +156,7 @@ namespace Atualizacao
                     }
                 };
 
-                Action configurando = () => {
+                Action bordasCriar = () => {
                     int tabBorda = 20;
                     // DpiEscalaObter(100) gives header heights of 20, 24 and 28 for 100, 125 and
                     // 150. Any other value, including ones in between, gives 30.
@@ -211,7 +211,7 @@ namespace Atualizacao
                 };
                 // Runs once per TabControl. Adding or removing pages rebuilds only the headers,
                 // not these strips.
-                configurando();
+                bordasCriar();
                 int bordasAjuste = Util.DpiEscalaObter(4);
                 // Each TabPage.Tag holds its header button, set in abasCriar. With no pages the
                 // loop body never runs, so a null SelectedTab is not read.
@@ -227,7 +227,7 @@ namespace Atualizacao
                     }
                 };
                 // The last rebuild's Resize handler, which the next rebuild unsubscribes.
-                EventHandler conteinerRedimencionado = null;
+                EventHandler conteinerRedimensionado = null;
                 // Rebuilds the header row. The previous filler panel is found by Tag == tab, and
                 // previous headers and scroll buttons as buttons in controlesLista, which also finds
                 // the header of a page already removed from this tab.
@@ -330,14 +330,14 @@ namespace Atualizacao
                     // cria os botões de abas anteriores e posteriores caso a distância do TabControl seja insuficiente para as abas
                     botoesAnteriorPosteriorCriar();
                     // atribui o evento de resize para recriar os botões caso o form/container mude de tamanho
-                    container.Resize -= conteinerRedimencionado;
-                    conteinerRedimencionado = (object sender, EventArgs e) =>
+                    container.Resize -= conteinerRedimensionado;
+                    conteinerRedimensionado = (object sender, EventArgs e) =>
                     {
                         // A resize can make the headers overflow, so the scroll buttons are
                         // checked again.
                         botoesAnteriorPosteriorCriar();
                     };
-                    container.Resize += conteinerRedimencionado;
+                    container.Resize += conteinerRedimensionado;
                     abaSelecionadaDestacar();
                 };
 

@@ -20,9 +20,9 @@ namespace Atualizacao
         {
             get
             {
-                CreateParams mp = base.CreateParams;
-                mp.ClassStyle = mp.ClassStyle | CP_NOCLOSE_BUTTON;
-                return mp;
+                CreateParams parametros = base.CreateParams;
+                parametros.ClassStyle = parametros.ClassStyle | CP_NOCLOSE_BUTTON;
+                return parametros;
             }
         }
         private void Download_Load(object sender, EventArgs e)
