@@ -83,14 +83,13 @@ namespace Atualizacao
                 item.Image = Properties.Resources.OpenFolder_16x;
             else if (item.Name == "btnNovo" || item.Name == "mnuNovo")
                 item.Image = Properties.Resources.AddTextFile_16x;
-            else if ((item.Name == "btnExecutar" || item.Name == "mnuExecutar" || item.Name == "btnVisualizar") || item.Name == "mnuVisualizar")
+            else if (item.Name == "btnExecutar" || item.Name == "mnuExecutar" || item.Name == "btnVisualizar" || item.Name == "mnuVisualizar")
                 item.Image = Properties.Resources.Run_16x;
             else if (item.Name == "btnSair" || item.Name == "mnuSair")
                 item.Image = Properties.Resources.Close_16x;
             if (item is ToolStripMenuItem)
             {
-                var toolStripItemCollection = ((ToolStripMenuItem)item).DropDownItems;
-                foreach (ToolStripItem mnuItem in toolStripItemCollection)
+                foreach (ToolStripItem mnuItem in ((ToolStripMenuItem)item).DropDownItems)
                     barraMenuItemTemaDefinir(mnuItem);
             }
         }
@@ -379,7 +378,7 @@ namespace Atualizacao
                 DataGridView grade = (DataGridView)Controle;
                 // GradeExtensao is attached only when extensions are on and the grid's name is not
                 // in ControlesExtensaoIgnorar. TextBox follows the same rule with CaixaExtensao.
-                if (ControlesEstender && (ControlesExtensaoIgnorar == null || (ControlesExtensaoIgnorar != null && !ControlesExtensaoIgnorar.Contains(grade.Name))))
+                if (ControlesEstender && (ControlesExtensaoIgnorar == null || !ControlesExtensaoIgnorar.Contains(grade.Name)))
                     new GradeExtensao(grade);
                 grade.BackgroundColor = ControleFundoCor;
                 grade.BorderStyle = BorderStyle.None;
@@ -486,7 +485,7 @@ namespace Atualizacao
             else if (Controle is TextBox)
             {
                 TextBox caixa = (TextBox)Controle;
-                if (ControlesEstender && (ControlesExtensaoIgnorar == null || (ControlesExtensaoIgnorar != null && !ControlesExtensaoIgnorar.Contains(caixa.Name))))
+                if (ControlesEstender && (ControlesExtensaoIgnorar == null || !ControlesExtensaoIgnorar.Contains(caixa.Name)))
                     new CaixaExtensao(caixa);
                 // Fixes the designed size as the minimum before the border is removed and the box
                 // becomes multiline, so its height cannot shrink.
